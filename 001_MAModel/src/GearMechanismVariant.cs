@@ -1,0 +1,12 @@
+namespace MAModel
+{
+    /// <summary>
+    /// The kinds of gear train that can be chosen.
+    /// </summary>
+    public enum GearMechanismVariant
+    {
+        SimpleGearTrain,
+
+        CompoundGearTrain,
+    }
+}

@@ -1,0 +1,12 @@
+namespace MAModel
+{
+    /// <summary>
+    /// The steering geometries that can be chosen.
+    /// </summary>
+    public enum SteeringVariants
+    {
+        AckermannSteering,
+
+        DavisSteering
+    }
+}
