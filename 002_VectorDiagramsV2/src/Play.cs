@@ -628,7 +628,9 @@ namespace VectorDiagramsV2
                     {
                         x2 = _LineSeg.Point1.X;
                         y2 = _LineSeg.Point1.Y;
-                        flag3 = 2;
+                        flag2 = 1;
+                        flag5 = 0;
+                        flag1 = 0;
                         p = 0;
                     }
                 }
