@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using VectorDiagramsV2;
 using Xunit;
 using ZedGraph;
@@ -179,6 +180,29 @@ namespace MechanismKinematics.Tests
                 _yoke.UpdateMechanism();
                 Assert.Equal(40 * 5.5 * Math.Cos(1), _yoke.VelSliderA, 9);
                 Assert.Equal(40 * 5.5 * Math.Sin(1), _yoke.VelSliderB, 9);
+            });
+        }
+
+        /// <summary>
+        /// A solid acceleration line drawn straight down finishes within its fifty steps and hands
+        /// on to the next one.
+        /// </summary>
+        [Fact]
+        public void PlayFinishesADownwardAccelerationLine()
+        {
+            Run(() =>
+            {
+                LineSegment _down = new LineSegment(new Vector(0, 0), new Vector(0, 10));
+                List<LineSegment> _lines = new List<LineSegment> { _down };
+                Play _play = new Play(_lines, _lines, new List<LineSegment> { _down, _down }, graphs[1], graphs[2], new TextObj[0], new TextObj[0]);
+                _play.DrawAccelDash(_down);
+                for (int i = 0; i < 100 && _play.flag2 == 0; i++)
+                {
+                    _play.DrawAccel(_down);
+                }
+                Assert.Equal(1, _play.flag2);
+                Assert.Equal(1, _play.q);
+                Assert.Equal(0, _play.flag5);
             });
         }
     }

@@ -313,7 +313,7 @@ namespace MAModel
             {
                 double _theta = joint1.JointValueList[i] * pi / 180;
                 double _w = joint1.JointVelocityList[i] * pi / 180;
-                double _alpha = joint1.JointAccelerationList[i] * pi / 180;
+                double _accel = joint1.JointAccelerationList[i] * pi / 180;
                 double[] _pos = SolvePosition(_theta);
                 double[] _plus = SolvePosition(_theta + _step);
                 double[] _minus = SolvePosition(_theta - _step);
@@ -324,7 +324,7 @@ namespace MAModel
                     double _first = (_plus[k] - _minus[k]) / (2 * _step);
                     double _second = (_plus[k] - 2 * _pos[k] + _minus[k]) / (_step * _step);
                     _vel[k] = _first * _w;
-                    _acc[k] = _second * _w * _w + _first * _alpha;
+                    _acc[k] = _second * _w * _w + _first * _accel;
                 }
                 double[][] _data = { _pos, _vel, _acc };
 
