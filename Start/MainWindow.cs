@@ -27,6 +27,12 @@ namespace MechanismKinematics
         private PropertyGrid mechanismGrid = new PropertyGrid();
         private PropertyGrid plotGrid = new PropertyGrid();
         private ZedGraphControl plot = new ZedGraphControl();
+        private List<string> names = new List<string>();
+        /// <summary>
+        /// Centre and half-size, in millimetres, of where the parts go during the simulation.
+        /// </summary>
+        private Vector3d sceneCentre;
+        private double sceneRadius;
         #endregion
 
         public MainWindow(GameWindow _view)
@@ -105,8 +111,6 @@ namespace MechanismKinematics
         }
 
         #region Choices
-        private List<string> names = new List<string>();
-
         private void AddMechanism(string _name, Func<MAAssembly> _builder)
         {
             names.Add(_name);
@@ -151,6 +155,18 @@ namespace MechanismKinematics
             }
             mechanism.UpdateMechanism();
             mechanism.CurrentFrame = 0;
+            Vector3d _min = new Vector3d(double.MaxValue);
+            Vector3d _max = new Vector3d(double.MinValue);
+            foreach (MAPart _part in mechanism.PartsList)
+            {
+                foreach (Matrix4d _transf in _part.SimDataTransF)
+                {
+                    _min = Vector3d.ComponentMin(_min, _transf.Row3.Xyz);
+                    _max = Vector3d.ComponentMax(_max, _transf.Row3.Xyz);
+                }
+            }
+            sceneCentre = (_min + _max) / 2;
+            sceneRadius = (_max - _min).Length / 2 + 150;
             ShowPlot();
         }
         #endregion
@@ -312,8 +328,8 @@ namespace MechanismKinematics
         }
 
         /// <summary>
-        /// Draws the current frame with the chosen camera and shading, fitted to where the parts
-        /// go during the simulation, then steps to the next frame.
+        /// Draws the current frame with the chosen camera and shading, fitted to the scene that
+        /// Simulate measured, then steps to the next frame.
         /// </summary>
         private void DrawNextFrame()
         {
@@ -328,18 +344,6 @@ namespace MechanismKinematics
             GL.Viewport(0, 0, view.Width, view.Height);
             GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit);
 
-            Vector3d _min = new Vector3d(double.MaxValue);
-            Vector3d _max = new Vector3d(double.MinValue);
-            foreach (MAPart _part in mechanism.PartsList)
-            {
-                foreach (Matrix4d _transf in _part.SimDataTransF)
-                {
-                    _min = Vector3d.ComponentMin(_min, _transf.Row3.Xyz);
-                    _max = Vector3d.ComponentMax(_max, _transf.Row3.Xyz);
-                }
-            }
-            Vector3d _centre = (_min + _max) / 2;
-            double _radius = (_max - _min).Length / 2 + 150;
             Vector3d _eye, _up = Vector3d.UnitY;
             switch ((LookAtView)viewBox.SelectedItem)
             {
@@ -350,8 +354,8 @@ namespace MechanismKinematics
             }
             // Draw loads the identity into the modelview matrix, so the camera goes into the
             // projection.
-            Matrix4d _camera = Matrix4d.LookAt(_centre + 2 * _radius * _eye, _centre, _up)
-                * Matrix4d.CreateOrthographic(2 * _radius * view.Width / Math.Max(view.Height, 1), 2 * _radius, 0, 4 * _radius);
+            Matrix4d _camera = Matrix4d.LookAt(sceneCentre + 2 * sceneRadius * _eye, sceneCentre, _up)
+                * Matrix4d.CreateOrthographic(2 * sceneRadius * view.Width / Math.Max(view.Height, 1), 2 * sceneRadius, 0, 4 * sceneRadius);
             GL.MatrixMode(MatrixMode.Projection);
             GL.LoadMatrix(ref _camera);
             GL.MatrixMode(MatrixMode.Modelview);

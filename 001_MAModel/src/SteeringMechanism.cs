@@ -367,7 +367,7 @@ namespace MAModel
 
         /// <summary>
         /// Each part is placed at its pivot, in millimetres, turned so that its local +Y runs
-        /// along its direction.
+        /// along its direction, from the angles and points PopulateOtherJointsTrajectory stored.
         /// </summary>
         protected override void PopulatePartsSimData()
         {
@@ -375,13 +375,15 @@ namespace MAModel
             MAGlobalClass.TracePointList1 = new List<MAPoints>();
             for (int i = 0; i < inputJoint.JointValueList.Count; i++)
             {
-                double[] _pos = SolvePosition(joint1.JointValueList[i] * pi / 180);
+                MAVector _pinL = link2.LinkLinearPosList[i];
+                MAVector _endL = link3.LinkLinearPosList[i];
+                MAVector _endR = link5.LinkLinearPosList[i];
                 link1.SimDataTransF.Add(Matrix4d.Identity);
-                link2.SimDataTransF.Add(Place(_pos[0], -length2 / 2, 0, 10));
-                link3.SimDataTransF.Add(Place(_pos[1], _pos[8], _pos[9], 20));
-                link4.SimDataTransF.Add(Place(0, _pos[10], _pos[11], 30));
-                link5.SimDataTransF.Add(Place(_pos[3], _pos[12], _pos[13], 20));
-                link6.SimDataTransF.Add(Place(_pos[4], length2 / 2, 0, 10));
+                link2.SimDataTransF.Add(Place(link2.LinkAngPositonList[i], -length2 / 2, 0, 10));
+                link3.SimDataTransF.Add(Place(link3.LinkAngPositonList[i], _pinL.X, _pinL.Y, 20));
+                link4.SimDataTransF.Add(Place(0, _endL.X, _endL.Y, 30));
+                link5.SimDataTransF.Add(Place(link5.LinkAngPositonList[i], _endR.X, _endR.Y, 20));
+                link6.SimDataTransF.Add(Place(link6.LinkAngPositonList[i], length2 / 2, 0, 10));
             }
         }
 

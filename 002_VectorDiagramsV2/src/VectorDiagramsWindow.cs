@@ -24,6 +24,11 @@ namespace VectorDiagramsV2
         private List<Func<object>> builders = new List<Func<object>>();
         private object diagram;
         private Play play;
+        /// <summary>
+        /// The chosen diagram's segments and arrows, read when its Play is made.
+        /// </summary>
+        private List<LineSegment> lineSeg, lineSeg1, lineSeg2;
+        private List<Arrow> arrow1, arrow2;
         private bool accelerating;
         #endregion
 
@@ -133,8 +138,12 @@ namespace VectorDiagramsV2
             }
             if (play == null)
             {
-                play = new Play((List<LineSegment>)Member("LineSeg"), (List<LineSegment>)Member("LineSeg1"), (List<LineSegment>)Member("LineSeg2"),
-                    zgVelocity, zgAccel, (TextObj[])Member("txtVel"), (TextObj[])Member("txtAccel"));
+                lineSeg = (List<LineSegment>)Member("LineSeg");
+                lineSeg1 = (List<LineSegment>)Member("LineSeg1");
+                lineSeg2 = (List<LineSegment>)Member("LineSeg2");
+                arrow1 = (List<Arrow>)Member("Arrow1");
+                arrow2 = (List<Arrow>)Member("Arrow2");
+                play = new Play(lineSeg, lineSeg1, lineSeg2, zgVelocity, zgAccel, (TextObj[])Member("txtVel"), (TextObj[])Member("txtAccel"));
             }
             play.UpdateValues();
             play.labelIndex = 0;
@@ -157,43 +166,38 @@ namespace VectorDiagramsV2
         /// </summary>
         public void PlayStep()
         {
-            List<LineSegment> _lineSeg = (List<LineSegment>)Member("LineSeg");
-            List<LineSegment> _lineSeg1 = (List<LineSegment>)Member("LineSeg1");
-            List<LineSegment> _lineSeg2 = (List<LineSegment>)Member("LineSeg2");
-            List<Arrow> _arrow1 = (List<Arrow>)Member("Arrow1");
-            List<Arrow> _arrow2 = (List<Arrow>)Member("Arrow2");
             if (!accelerating)
             {
                 if (play.flag4 == 1)
                 {
-                    play.DrawVelDash(Graph.Norm(_lineSeg[play.a]));
+                    play.DrawVelDash(Graph.Norm(lineSeg[play.a]));
                     return;
                 }
-                play.DrawVelocity(_lineSeg[play.i % _lineSeg.Count]);
-                if (play.flag == 0 && play.X3 == 49 && play.i < _arrow1.Count)
+                play.DrawVelocity(lineSeg[play.i % lineSeg.Count]);
+                if (play.flag == 0 && play.X3 == 49 && play.i < arrow1.Count)
                 {
-                    play.DrawVelArrow(_arrow1[play.i]);
+                    play.DrawVelArrow(arrow1[play.i]);
                 }
-                accelerating = play.i == _lineSeg.Count;
+                accelerating = play.i == lineSeg.Count;
                 return;
             }
             if (play.flag5 == 1)
             {
-                play.DrawAccel(_lineSeg1[play.q % _lineSeg1.Count]);
-                if (play.flag2 == 1 && play.c < _arrow2.Count)
+                play.DrawAccel(lineSeg1[play.q % lineSeg1.Count]);
+                if (play.flag2 == 1 && play.c < arrow2.Count)
                 {
-                    play.DrawAccelArrow(_arrow2[play.c]);
+                    play.DrawAccelArrow(arrow2[play.c]);
                 }
-                accelerating = play.q < _lineSeg1.Count;
+                accelerating = play.q < lineSeg1.Count;
                 return;
             }
-            int _dashes = _lineSeg2.Count - _lineSeg1.Count;
+            int _dashes = lineSeg2.Count - lineSeg1.Count;
             int _dash = play.k % _dashes;
             int _arrow = play.c;
-            play.DrawAccelDash(_lineSeg2[3 * (_dash / 2) + _dash % 2]);
-            if (play.flag1 == 1 && play.c == _arrow && play.c < _arrow2.Count)
+            play.DrawAccelDash(lineSeg2[3 * (_dash / 2) + _dash % 2]);
+            if (play.flag1 == 1 && play.c == _arrow && play.c < arrow2.Count)
             {
-                play.DrawAccelArrow(_arrow2[play.c]);
+                play.DrawAccelArrow(arrow2[play.c]);
             }
         }
         #endregion
