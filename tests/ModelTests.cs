@@ -195,7 +195,9 @@ namespace MechanismKinematics.Tests
         {
             gl.Run(() =>
             {
+                Simulate(new FourBarMechanism());
                 WhitworthMechanism _whitworth = Simulate(new WhitworthMechanism(), 2000);
+                Assert.Empty(MAGlobalClass.TracePointList);
                 double _return = 2 * Math.Asin(0.04 / 0.1);
                 Assert.Equal((Math.PI + _return) / (Math.PI - _return), _whitworth.TimeRatio, 9);
                 AssertJointRates(_whitworth, _whitworth.JointsList[6]);
@@ -269,9 +271,8 @@ namespace MechanismKinematics.Tests
         }
 
         /// <summary>
-        /// Every profile runs from the input's minimum to its maximum; all but the linear one have
-        /// rates that agree with the values, and the linear one steps evenly. Extra rotations
-        /// scale the full-turn cycloidal range.
+        /// Every profile runs from the input's minimum to its maximum, with rates that agree with
+        /// the values. Extra rotations scale the full-turn cycloidal range.
         /// </summary>
         [Fact]
         public void InputProfiles()
@@ -282,19 +283,11 @@ namespace MechanismKinematics.Tests
                 foreach (JointTrajectory _profile in Enum.GetValues(typeof(JointTrajectory)))
                 {
                     MAGlobalClass.InputJointTrajectory = _profile;
-                    Simulate(_whitworth, 2000);
+                    Simulate(_whitworth, 1000);
                     MAJoint _input = _whitworth.InputJoint;
                     Assert.Equal(0, _input.JointValueList.First(), 9);
                     Assert.Equal(360, _input.JointValueList.Last(), 9);
-                    if (_profile == JointTrajectory.Linear)
-                    {
-                        Assert.Equal(0.18, _input.JointValueList[1] - _input.JointValueList[0], 9);
-                        Assert.Equal(0.18, _input.JointValueList[1001] - _input.JointValueList[1000], 9);
-                    }
-                    else
-                    {
-                        AssertJointRates(_whitworth, _input);
-                    }
+                    AssertJointRates(_whitworth, _input);
                 }
                 MAGlobalClass.InputJointTrajectory = JointTrajectory.Cycloidal;
                 _whitworth.Rotations = 2;

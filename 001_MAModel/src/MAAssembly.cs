@@ -320,10 +320,8 @@ namespace MAModel
             {
                 double _stepValue = _valuemin + i * _interval;
                 inputJoint.JointValueList.Add(_stepValue);
-                _velocityValue = _interval ;
-                // The step size is multiplied by 100 to get the stored velocity. This equals the
-                // true rate only when timeSpan / noOfSteps is 0.01.
-                inputJoint.JointVelocityList.Add(_velocityValue * 100);
+                _velocityValue = _interval * noOfSteps / timeSpan;
+                inputJoint.JointVelocityList.Add(_velocityValue);
                 _accValue = 0;
                 inputJoint.JointAccelerationList.Add(_accValue);
             }

@@ -473,6 +473,8 @@ namespace MAModel
         protected override void PopulatePartsSimData()
         {
             Matrix4d _identity = Matrix4d.Identity;
+            MAGlobalClass.TracePointList = new List<MAPoints>();
+            MAGlobalClass.TracePointList1 = new List<MAPoints>();
 
             for (int i = 0; i < this.inputJoint.JointValueList.Count; i++)
             {
