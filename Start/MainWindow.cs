@@ -136,13 +136,15 @@ namespace MechanismKinematics
 
         /// <summary>
         /// Builds the chosen mechanism and runs it once more, so that the input range the model
-        /// computed in its first run takes effect.
+        /// computed in its first run takes effect. The old mechanism's plot choice is emptied
+        /// first, so that the plot is drawn once, from the new mechanism's lists.
         /// </summary>
         private void ChooseMechanism()
         {
             mechanism = builders[mechanismBox.SelectedIndex]();
             MAGlobalClass.ActiveMechanism = mechanism;
             mechanismGrid.SelectedObject = mechanism;
+            itemBox.Items.Clear();
             Simulate();
             FillPlotChoice();
         }

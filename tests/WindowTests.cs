@@ -78,9 +78,9 @@ namespace MechanismKinematics.Tests
         }
 
         /// <summary>
-        /// Every mechanism of the list can be chosen and is simulated, animated and plotted; every
-        /// kind of plot of a part and of a joint shows a curve with its unit, in the colour its
-        /// property gives it.
+        /// Every mechanism of the list can be chosen, after the last joint of the one before was
+        /// plotted, and is simulated, animated and plotted; every kind of plot of a part and of a
+        /// joint shows a curve with its unit, in the colour its property gives it.
         /// </summary>
         [Fact]
         public void MainWindowChoosesEveryMechanismAndPlot()
@@ -91,6 +91,7 @@ namespace MechanismKinematics.Tests
                 {
                     _window.Show();
                     ComboBox _mechanisms = Find<ComboBox>(_window, "mechanismBox");
+                    ComboBox _item = Find<ComboBox>(_window, "itemBox");
                     GraphPane _pane = Find<ZedGraphControl>(_window, "plot").GraphPane;
                     Assert.Equal(16, _mechanisms.Items.Count);
                     for (int i = 0; i < _mechanisms.Items.Count; i++)
@@ -100,6 +101,7 @@ namespace MechanismKinematics.Tests
                         Assert.Same(MAGlobalClass.ActiveMechanism, _window.Controls.OfType<FlowLayoutPanel>()
                             .SelectMany(_panel => _panel.Controls.OfType<PropertyGrid>()).First().SelectedObject);
                         Assert.Equal(101, _pane.CurveList.Single().Points.Count);
+                        _item.SelectedIndex = _item.Items.Count - 1;
                     }
 
                     ComboBox _graphType = Find<ComboBox>(_window, "graphTypeBox");
@@ -107,7 +109,7 @@ namespace MechanismKinematics.Tests
                     ComboBox _quantity = Find<ComboBox>(_window, "quantityBox");
                     _mechanisms.SelectedIndex = 0;
                     _graphType.SelectedItem = GraphType.LinkGraph;
-                    Find<ComboBox>(_window, "itemBox").SelectedIndex = 1;
+                    _item.SelectedIndex = 1;
                     for (int k = 0; k < _kind.Items.Count; k++)
                     {
                         for (int q = 0; q < _quantity.Items.Count; q++)
