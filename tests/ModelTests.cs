@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MAModel;
+using OpenTK;
 using Xunit;
 
 namespace MechanismKinematics.Tests
@@ -142,12 +143,17 @@ namespace MechanismKinematics.Tests
                     Assert.Equal(_rocker.X, _coupler.X, 9);
                     Assert.Equal(_rocker.Y, _coupler.Y, 9);
                 }
+                FourBarSpecialMechnism _hoekens = new FourBarSpecialMechnism(FourBarVariants.HoekensLinkage);
+                Assert.Equal(0, _hoekens.InputJoint.JointValueMin);
+                Assert.Equal(360, _hoekens.InputJoint.JointValueMax);
             });
         }
 
         /// <summary>
         /// With no offset the slider is l2 + l3 out at 0 degrees and l3 − l2 at 180; its rates
-        /// agree with its travel. Every inversion gives the crank and slider a frame per step.
+        /// agree with its travel, and the coupler point's with its motion. With an offset the slider
+        /// stays on link 3's end, and a crank that cannot turn fully swings within its limits at
+        /// once. Every inversion gives the crank and slider a frame per step.
         /// </summary>
         [Fact]
         public void SliderCrankTravelAndInversions()
@@ -159,6 +165,21 @@ namespace MechanismKinematics.Tests
                 Assert.Equal(0.2, _travel.JointValueList[0], 9);
                 Assert.Equal(0.08, _travel.JointValueList[1000], 9);
                 AssertJointRates(_slider, _travel);
+                MAPart _coupler = Part(_slider, "Coupler");
+                AssertRates(_coupler.LinkLinearVelocityList.Select(_v => _v.Y).ToList(), _coupler.LinkLinearAcclList.Select(_a => _a.Y).ToList(), _slider.timeList);
+
+                _slider.Offset = 0.02;
+                Simulate(_slider);
+                Vector3d _end = Vector3d.TransformPosition(new Vector3d(0, 140, 0), Part(_slider, "Link 3").SimDataTransF[30]);
+                Assert.Equal(_end.X, Part(_slider, "Slider").SimDataTransF[30].Row3.X, 9);
+                _slider.Length3 = 0.03;
+                _slider.Offset = 0.01;
+                Simulate(_slider);
+                Assert.Equal(-18, _slider.InputJoint.JointValueList.First(), 9);
+                Assert.Equal(41, _slider.InputJoint.JointValueList.Last(), 9);
+                Assert.DoesNotContain(_travel.JointValueList, double.IsNaN);
+                _slider.Length3 = 0.14;
+                _slider.Offset = 0;
                 foreach (Inversion _inversion in Enum.GetValues(typeof(Inversion)))
                 {
                     _slider.Inversion = _inversion;
@@ -202,6 +223,7 @@ namespace MechanismKinematics.Tests
                 Assert.Equal((Math.PI + _return) / (Math.PI - _return), _whitworth.TimeRatio, 9);
                 AssertJointRates(_whitworth, _whitworth.JointsList[6]);
                 AssertJointRates(_whitworth, _whitworth.JointsList[3]);
+                AssertJointRates(_whitworth, _whitworth.JointsList[2]);
                 Assert.All(_whitworth.PartsList, _part => Assert.Equal(2001, _part.SimDataTransF.Count));
             });
         }

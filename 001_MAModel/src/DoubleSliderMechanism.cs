@@ -337,9 +337,9 @@ namespace MAModel
             _link.CoordSysList.Add(cs1);
 
             MACoordSys cs2 = new MACoordSys();
-            // The second coordinate system lies at the link length along X, while the pin shapes
-            // are placed along Y.
-            Matrix4d mtx2 = Matrix4d.CreateTranslation(_length, 0, 0);
+            // The second coordinate system lies at the link length along Y, where the pin shapes
+            // are placed.
+            Matrix4d mtx2 = Matrix4d.CreateTranslation(0, _length, 0);
             cs2.Transf = mtx2;
             _link.CoordSysList.Add(cs2);
 

@@ -339,7 +339,7 @@ namespace MAModel
             coordSys1.Transf = Matrix4d.Identity;
             _link.CoordSysList.Add(coordSys1);
             MACoordSys coordSys2 = new MACoordSys();
-            Matrix4d transformation = Matrix4d.CreateTranslation(_length, 0, 0);
+            Matrix4d transformation = Matrix4d.CreateTranslation(0, _length, 0);
             coordSys2.Transf = transformation;
             _link.CoordSysList.Add(coordSys2);
         }

@@ -17,8 +17,8 @@ namespace MAModel
         RobertsLinkage,
 
         /// <summary>
-        /// This will give the best straight line motion when a and c are
-        /// Equal and coupler side is 3 times Height
+        /// This will give the best straight line motion when the coupler and
+        /// the rocker are equal, 2.5 times the crank, and the ground is twice the crank
         /// </summary>
         HoekensLinkage,
 
@@ -102,9 +102,9 @@ namespace MAModel
                     }
                 case FourBarVariants.HoekensLinkage:
                     {
-                        length2 = length3 /3;
+                        length2 = 0.4 * length3;
                         length4 = length3;
-                        length1 = 2 * length3;
+                        length1 = 0.8 * length3;
                         length5 = 2 * length3;
                         length6 = length3;
                         config = -1;

@@ -260,8 +260,11 @@ namespace MAModel
 
         public override void Populate3DModel()
         {
-            // A new list ID is generated on every call, and the previous callListID is overwritten
-            // without being deleted.
+            // A new list ID is generated on every call, and the previous list is deleted first.
+            if (callListID != 0)
+            {
+                GL.DeleteLists(callListID, 1);
+            }
             callListID = GL.GenLists(1);
             // This resets the current matrix before compiling. The list itself stores only the
             // pushed and multiplied per-shape transforms.

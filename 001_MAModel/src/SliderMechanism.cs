@@ -233,13 +233,18 @@ namespace MAModel
         #region Methods
         
         /// <summary>
-        /// Shapes first, then the input range, then the simulation, which reads both.
+        /// Shapes first, then the input range, then the simulation, which reads both. Where the
+        /// simulation narrowed the range, it runs again within it.
         /// </summary>
         public override void UpdateMechanism()
         {
             PopulateLinksShape();
             DetermineInputJointRange();
             ComputeSimData();            
+            if (inputJoint.JointValueMin != 0 || inputJoint.JointValueMax != 360)
+            {
+                ComputeSimData();
+            }
         }
         public override void PopulateLinksShape()
         {
@@ -344,8 +349,8 @@ namespace MAModel
             _link.CoordSysList.Add(coordSys1);
 
             MACoordSys coordSys2 = new MACoordSys();
-            // The second frame is placed along x while the far pin sits along y.
-            Matrix4d transf = Matrix4d.CreateTranslation(_length, 0, 0);
+            // The second frame is placed at the far pin, along y.
+            Matrix4d transf = Matrix4d.CreateTranslation(0, _length, 0);
             coordSys2.Transf = transf;
             _link.CoordSysList.Add(coordSys2);
 
@@ -451,30 +456,37 @@ namespace MAModel
                        
                         MAVector _couplerlinkpos = new MAVector(length2 * Math.Cos(_jangle) + length5 * Math.Cos(_theta5 + _th2),length5 * Math.Sin(_theta5 + _th2) + length2 * Math.Sin(_jangle));
                         MAVector _couplerlinkvel = new MAVector(-length2 * _jvelocity * Math.Sin(_jangle) - length5 * _th2Dot * Math.Sin(_theta5 + _th2), length2 * _jvelocity * Math.Cos(_jangle) + length5 * _th2Dot * Math.Cos(_theta5 + _th2));
-                        MAVector _couplerlinkaccel = new MAVector(-length2 * _jaccel * Math.Sin(_jangle) - length2 * _jvelocity * _jvelocity * Math.Cos(_jangle) - length5 * _th2DotDot * Math.Sin(_theta5 + _th2) - length5 * _th2Dot * _th2Dot * Math.Cos(_theta5 + _th2), length2 * _jaccel * Math.Cos(_jangle) - length2 * _jvelocity * _jvelocity * Math.Sin(_jangle) + length5 * _th2DotDot * Math.Cos(_theta5 + _th2) + length5 * _th2Dot * _th2Dot * Math.Sin(_theta5 + _th2));
+                        MAVector _couplerlinkaccel = new MAVector(-length2 * _jaccel * Math.Sin(_jangle) - length2 * _jvelocity * _jvelocity * Math.Cos(_jangle) - length5 * _th2DotDot * Math.Sin(_theta5 + _th2) - length5 * _th2Dot * _th2Dot * Math.Cos(_theta5 + _th2), length2 * _jaccel * Math.Cos(_jangle) - length2 * _jvelocity * _jvelocity * Math.Sin(_jangle) + length5 * _th2DotDot * Math.Cos(_theta5 + _th2) - length5 * _th2Dot * _th2Dot * Math.Sin(_theta5 + _th2));
                         couplerlink.LinkLinearPosList.Add(_couplerlinkpos);
                         couplerlink.LinkLinearVelocityList.Add(_couplerlinkvel);
                         couplerlink.LinkLinearAcclList.Add(_couplerlinkaccel);
 
                     }
                     // Crank limits for a linkage that cannot make a full turn. A ratio over 1
-                    // gives NaN, and then the full 0 to 360 range is kept. These limits take
-                    // effect only on the next computation, and DetermineInputJointRange resets
-                    // them.
+                    // gives NaN: where both are NaN, the full 0 to 360 range is kept.
+                    // UpdateMechanism runs the computation again within these limits.
                     double _mintheta =  Math.Round(57.29577951308232 * Math.Asin((length3 - offset) / length2));
                     double _maxtheta = Math.Round(57.29577951308232 * Math.Asin((length3 + offset) / length2));
                     System.Console.WriteLine(_mintheta +" " + _maxtheta);
-                    if (Double.IsNaN(_mintheta))
+                    if (Double.IsNaN(_mintheta) && Double.IsNaN(_maxtheta))
                     {
                         InputJoint.JointValueMin = 0;
                         InputJoint.JointValueMax = 360;
                     }
+                    else if (Double.IsNaN(_mintheta))
+                    {
+                        // Only the upper limit exists, so the crank swings from its mirror about
+                        // 90 degrees to the limit one turn on.
+                        InputJoint.JointValueMin = 180 - _maxtheta + 1;
+                        InputJoint.JointValueMax = 360 + _maxtheta - 1;
+                    }
                     else
                     {
                         // Keeps the limits 1 degree inside the edge, where th2 would reach +/-90
-                        // degrees and the cos(th2) divisors go to zero.
+                        // degrees and the cos(th2) divisors go to zero. Without an upper limit,
+                        // the crank swings on to the lower limit's mirror about 90 degrees.
                         InputJoint.JointValueMin = -_mintheta+1;
-                        InputJoint.JointValueMax = _mintheta-1;
+                        InputJoint.JointValueMax = (Double.IsNaN(_maxtheta) ? 180 + _mintheta : _maxtheta) - 1;
                     }
                     break;
                 case Inversion.Second:
@@ -542,7 +554,7 @@ namespace MAModel
                         // The rotated crank-tip position; x and y are swapped and negated because
                         // the links are drawn along +y.
                         _joint3transl = new Vector3d((-length2 * 1000 * Math.Sin(_theta1)), (length2 * 1000 * Math.Cos(_theta1)), 20);       
-                        _joint4transl = new Vector3d(0, (length2 * 1000 * Math.Cos(_theta1) + length3 * 1000 * Math.Cos(_theta2)), -25);//for translation, x map
+                        _joint4transl = new Vector3d(-offset * 1000, (length2 * 1000 * Math.Cos(_theta1) + length3 * 1000 * Math.Cos(_theta2)), -25);//for translation, x map
 
                         Matrix4d _translationL2 = Matrix4d.CreateRotationZ(_theta1) * Matrix4d.CreateTranslation(_joint2transl);
                         Matrix4d _translationL3 = Matrix4d.CreateRotationZ(_theta2) * Matrix4d.CreateTranslation(_joint3transl);//x2 & loc of link3's abs csys wrt. link2's rotated csys

@@ -373,7 +373,7 @@ namespace MAModel
                 // Joint values for every joint except joint 1 are stored in radians or metres.
                 // Only joint 1 keeps degrees.
                 joint2.JointValueList.Add(phi2 - th);
-                joint3.JointValueList.Add(r * Math.Sin(phi2));
+                joint3.JointValueList.Add(r);
                 joint4.JointValueList.Add(phi2);
                 joint5.JointValueList.Add(phi5 - phi2);
                 joint6.JointValueList.Add(-phi5 + Math.PI / 2);
