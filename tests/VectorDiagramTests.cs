@@ -76,8 +76,8 @@ namespace MechanismKinematics.Tests
 
         /// <summary>
         /// Both orientations close the loop and give the coupler's and rocker's angular velocity
-        /// and the rocker's angular acceleration; a Grashof linkage is recognised and a linkage
-        /// that cannot close is reported.
+        /// and the rocker's angular acceleration, with a short ground too; a Grashof linkage is
+        /// recognised and a linkage that cannot close is reported.
         /// </summary>
         [Fact]
         public void FourBarDiagrams()
@@ -86,6 +86,10 @@ namespace MechanismKinematics.Tests
             {
                 foreach (int _orientation in new[] { 1, 2 })
                 {
+                    FourBar _short = new FourBar(graphs[0], graphs[1], graphs[2]) { Length4 = 20, Th2 = 2 };
+                    _short.UpdateMechanism(_orientation);
+                    Assert.Equal(50 * Math.Cos(2) + 66 * Math.Cos(_short.Th3), 20 + 56 * Math.Cos(_short.Th4), 9);
+                    Assert.Equal(50 * Math.Sin(2) + 66 * Math.Sin(_short.Th3), 56 * Math.Sin(_short.Th4), 9);
                     Func<double, FourBar> _solve = _th2 =>
                     {
                         FourBar _diagram = new FourBar(graphs[0], graphs[1], graphs[2]) { Th2 = _th2 };
@@ -97,10 +101,8 @@ namespace MechanismKinematics.Tests
                     Assert.Equal(50 * Math.Sin(1) + 66 * Math.Sin(_fourBar.Th3), 56 * Math.Sin(_fourBar.Th4), 9);
                     Assert.Equal(_fourBar.Omega3, Math.Abs(Rate(_solve, _diagram => _diagram.Th3, 1, -10.5)), 5);
                     Assert.Equal(_fourBar.Omega4, Math.Abs(Rate(_solve, _diagram => _diagram.Th4, 1, -10.5)), 5);
-                    double _second = (_solve(1 + 1e-3).Th4 - 2 * _fourBar.Th4 + _solve(1 - 1e-3).Th4) / 1e-6;
-                    double _first = (_solve(1 + 1e-3).Th4 - _solve(1 - 1e-3).Th4) / 2e-3;
                     // The diagrams take ω and α as clockwise, so θ2 changes at 10.5 rad/s and 26 rad/s².
-                    Assert.Equal(_fourBar.Alpha4, Math.Abs(_second * 10.5 * 10.5 + 26 * _first), 2);
+                    Assert.Equal(_fourBar.Alpha4, Math.Abs(Acceleration(_solve, _diagram => _diagram.Th4, 1, 10.5, 26)), 2);
                 }
                 FourBar _grashof = new FourBar(graphs[0], graphs[1], graphs[2]) { Length1 = 20 };
                 _grashof.UpdateMechanism(1);
@@ -146,6 +148,10 @@ namespace MechanismKinematics.Tests
             });
         }
 
+        /// <summary>
+        /// The angular velocities and accelerations of the slotted link and of ED; links that
+        /// cannot close are reported until valid lengths are given.
+        /// </summary>
         [Fact]
         public void WhitworthDiagrams()
         {
@@ -160,7 +166,27 @@ namespace MechanismKinematics.Tests
                 WhitWorth _whitworth = _solve(1);
                 Assert.Equal(_whitworth.Omega3, Math.Abs(Rate(_solve, _diagram => _diagram.Th3, 1, -10.5)), 5);
                 Assert.Equal(_whitworth.Omega4, Math.Abs(Rate(_solve, _diagram => _diagram.Th4, 1, -10.5)), 5);
+                // As for the four-bar, θ2 changes at 10.5 rad/s and 2 rad/s²; the Coriolis term
+                // turns with the slotted link's swing.
+                foreach (double _angle in new[] { 1.0, 2.0 })
+                {
+                    Assert.Equal(_solve(_angle).Alpha3, Math.Abs(Acceleration(_solve, _diagram => _diagram.Th3, _angle, 10.5, 2)), 2);
+                    Assert.Equal(_solve(_angle).Alpha4, Math.Abs(Acceleration(_solve, _diagram => _diagram.Th4, _angle, 10.5, 2)), 2);
+                }
+
+                _whitworth.Length5 = 10;
+                _whitworth.UpdateMechanism();
+                Assert.False(_whitworth.IsMechanism);
+                _whitworth.Length5 = 200;
+                _whitworth.UpdateMechanism();
+                Assert.True(_whitworth.IsMechanism);
             });
+        }
+
+        private static double Acceleration<T>(Func<double, T> _solve, Func<T, double> _position, double _angle, double _omega, double _alpha)
+        {
+            double _before = _position(_solve(_angle - 1e-3)), _at = _position(_solve(_angle)), _after = _position(_solve(_angle + 1e-3));
+            return (_after - 2 * _at + _before) / 1e-6 * _omega * _omega + (_after - _before) / 2e-3 * _alpha;
         }
 
         /// <summary>
@@ -184,17 +210,39 @@ namespace MechanismKinematics.Tests
         }
 
         /// <summary>
-        /// A solid acceleration line drawn straight down finishes within its fifty steps and hands
-        /// on to the next one.
+        /// The axes hold every point, whichever side of the origin the points lie on, for one
+        /// diagram and for two.
         /// </summary>
         [Fact]
-        public void PlayFinishesADownwardAccelerationLine()
+        public void AxesHoldEveryPoint()
+        {
+            foreach (double _sign in new[] { 1.0, -1.0 })
+            {
+                List<LineSegment> _segments = new List<LineSegment> { new LineSegment(new Vector(5 * _sign, 10 * _sign), new Vector(40 * _sign, 20 * _sign)) };
+                foreach (Sort _axes in new[] { new Sort(_segments), new Sort(_segments, _segments) })
+                {
+                    Assert.True(_axes.NumXmin <= Math.Min(5 * _sign, 40 * _sign), "lower bound " + _axes.NumXmin);
+                    Assert.True(_axes.NumXmax >= Math.Max(5 * _sign, 40 * _sign), "upper bound " + _axes.NumXmax);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A solid acceleration line drawn straight down finishes within its fifty steps and hands
+        /// on to the next one; a velocity arrowhead brings its own label and no acceleration one.
+        /// </summary>
+        [Fact]
+        public void PlayFinishesLinesAndLabelsArrowheads()
         {
             Run(() =>
             {
                 LineSegment _down = new LineSegment(new Vector(0, 0), new Vector(0, 10));
                 List<LineSegment> _lines = new List<LineSegment> { _down };
-                Play _play = new Play(_lines, _lines, new List<LineSegment> { _down, _down }, graphs[1], graphs[2], new TextObj[0], new TextObj[0]);
+                TextObj _velocityLabel = new TextObj("b", 0, 10), _accelerationLabel = new TextObj("b'", 0, 10);
+                Play _play = new Play(_lines, _lines, new List<LineSegment> { _down, _down }, graphs[1], graphs[2], new[] { _velocityLabel }, new[] { _accelerationLabel });
+                _play.DrawVelArrow(new Arrow(new Vector(0, 0), new Vector(0, 10), 10, 0));
+                Assert.Contains(_velocityLabel, graphs[1].GraphPane.GraphObjList);
+                Assert.DoesNotContain(_accelerationLabel, graphs[1].GraphPane.GraphObjList);
                 _play.DrawAccelDash(_down);
                 for (int i = 0; i < 100 && _play.flag2 == 0; i++)
                 {

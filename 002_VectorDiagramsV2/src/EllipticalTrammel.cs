@@ -304,9 +304,9 @@ namespace VectorDiagramsV2
 
             arrow2.Add(new Arrow(vectorA, vector_B, lineSeg1.length, (0.5 * pi) + th1));
             arrow2.Add(new Arrow(vector_B, vectorB, lineSeg2.length, th1));
-            // The direction of the resultant arrow adds atan(tangential/centripetal) to the
-            // centripetal angle.
-            arrow2.Add(new Arrow(vectorA, vectorB, lineSeg3.length, (0.5 * pi) + th1 + Math.Atan(lineSeg2.length / lineSeg1.length)));
+            // The direction of the resultant arrow takes atan(tangential/centripetal), with the
+            // sign of alpha, from the centripetal angle.
+            arrow2.Add(new Arrow(vectorA, vectorB, lineSeg3.length, (0.5 * pi) + th1 - Math.Atan2(alpha * length1, lineSeg1.length)));
 
             // Arrows from the origin to itself are zero-length placeholders that keep nine arrows
             // in the same slots as the four-bar acceleration list.

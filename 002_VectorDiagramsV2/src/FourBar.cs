@@ -195,12 +195,13 @@ namespace VectorDiagramsV2
             check2 = B * B - 4 * A * C;
 
             // A parallelogram (opposite links equal) is handled on its own: the coupler stays at
-            // angle 0 and the output follows the input. In this branch neither CheckGrashof nor
-            // isMechanism is updated.
+            // angle 0 and the output follows the input.
             if (length1 == length3 && length2 == length4)
             {
+                isMechanism = true;
                 th3 = 0;
                 th4 = th2;
+                CheckGrashof();
                 CalculatePositionVectors();
                 CalculateVelocityVectors();
             }
@@ -225,25 +226,25 @@ namespace VectorDiagramsV2
                                 // maps into [0, π), and a negative root is shifted by 2π below so
                                 // th4 stays in [0, 2π).
                                 th4_ = 2 * Math.Atan(Root1); // Valid Numbers
-                                // Math.Atan gives only (−π/2, π/2), so th3 is found only up to a
-                                // half-turn. The following line moves negative values into [3π/2,
+                                // Math.Atan2 gives th3 in (−π, π], from the signs of both loop
+                                // components. The following line moves negative values into [π,
                                 // 2π).
-                                th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                                th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                                 if (th3_ < 0) th3_ = 2 * pi + th3_;
                             }
                             else // Root1 < 0
                             {
                                 th4_ = 2 * pi + 2 * Math.Atan(Root1);
-                                th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                                th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                                 if (th3_ < 0) th3_ = 2 * pi + th3_;
                             }
                         }
                         else
                         {
-                            // When A is 0 the quadratic becomes linear, and this branch fixes th4
-                            // at 3π/2 for the first root without solving it.
-                            th4_ = 1.5 * pi;
-                            th3_ = Math.Atan((length3 * Math.Sin(th4_) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2)));
+                            // When A is 0 the quadratic becomes linear: one root goes to infinity,
+                            // which is th4 = π, and is taken as the first.
+                            th4_ = pi;
+                            th3_ = Math.Atan2(length3 * Math.Sin(th4_) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(th4_) - length1 * Math.Cos(th2));
                             if (th3_ < 0) th3_ = 2 * pi + th3_;
                         }
                     }
@@ -259,22 +260,21 @@ namespace VectorDiagramsV2
                             if (Root2 >= 0)
                             {
                                 _th4 = 2 * Math.Atan(Root2); // Valid Numbers
-                                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                 if (_th3 < 0) _th3 = 2 * pi + _th3;
                             }
                             else // Root2 < 0
                             {
                                 _th4 = 2 * pi + 2 * Math.Atan(Root2);
-                                _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                                _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
                                 if (_th3 < 0) _th3 = 2 * pi + _th3;
                             }
                         }
                         else
                         {
-                            // The degenerate A == 0 case for the second root uses π/2, a half-turn
-                            // from the first root's 3π/2.
-                            _th4 = pi / 2;
-                            _th3 = Math.Atan((length3 * Math.Sin(_th4) - length1 * Math.Sin(th2)) / (length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2)));
+                            // With A == 0 the second root is the linear equation's own, t = −C/B.
+                            _th4 = 2 * Math.Atan(-C / B);
+                            _th3 = Math.Atan2(length3 * Math.Sin(_th4) - length1 * Math.Sin(th2), length4 + length3 * Math.Cos(_th4) - length1 * Math.Cos(th2));
 
                             if (_th3 < 0) _th3 = 2 * pi + _th3;
                         }
@@ -294,6 +294,7 @@ namespace VectorDiagramsV2
                     {
                         th3 = _th3;
                         th4 = _th4;
+                        CheckGrashof();
                         CalculatePositionVectors();
                         CalculateVelocityVectors();
                         isOrientation = 2;

@@ -134,8 +134,6 @@ namespace VectorDiagramsV2
         {
             GraphPane pane = zgVelocity.GraphPane;
 
-            if (c <= txtAccel.Length - 1) pane.GraphObjList.Add(txtAccel[c]);
-            
             pointPair1 = new PointPair(arrow.point1.X, arrow.point1.Y);
             pointPair2 = new PointPair(arrow.point2.X, arrow.point2.Y);
             pointPair3 = new PointPair(arrow.point3.X, arrow.point3.Y);

@@ -395,9 +395,8 @@ namespace VectorDiagramsV2
 
             arrow2.Add(new Arrow(vectorA, vector_B, A2.length, 1.5 * pi + th1));
             arrow2.Add(new Arrow(vector_B, vectorB, A1.length, 0.5 * pi + th1));
-            // k is the angle between ab' and the total ab. If A2.length is zero (omega = 0), the
-            // division gives NaN or infinity.
-            double k = (Math.Atan(A1.length / A2.length));
+            // k is the angle between ab' and the total ab; with no acceleration at all it is 0.
+            double k = (Math.Atan2(A1.length, A2.length));
             // The sign of alpha decides which side of ab' the resultant ab is rotated to.
             if (alpha >= 0) arrow2.Add(new Arrow(vectorA, vectorB, A3.length, 0.5 * pi + th1 + k));
             else arrow2.Add(new Arrow(vectorA, vectorB, A3.length, 0.5 * pi + th1 - k));
@@ -406,7 +405,7 @@ namespace VectorDiagramsV2
             arrow2.Add(new Arrow(vectorB, vectorC, A9.length, 0.0));
             arrow2.Add(new Arrow(vectorA, vectorA, A5.length, 0));
             arrow2.Add(new Arrow(vectorB, vectorB, A7.length, th1));
-            arrow2.Add(new Arrow(vectorA, vectorC, A11.length, 0.5));
+            arrow2.Add(new Arrow(vectorA, vectorC, A11.length, 0.5 * pi));
 
             bool IsVelArrow = false;
 

@@ -402,9 +402,8 @@ namespace VectorDiagramsV2
            arrow2.Add(new Arrow(vectorA, vectorAB, vectorB, AB.length, temp));
            arrow2.Add(new Arrow(vectorB, vectorB_B, vector_B, B_B.length, th3 + pi*0.5));
            arrow2.Add(new Arrow(vector_B, vectorC - vector_B, vectorC, B_C.length, th3));
-           // Atan(B_B/B_C) is the tilt of the total relative acceleration away from the rod's
-           // tangential direction.
-           arrow2.Add(new Arrow(vectorB, vectorBC, vectorC,BC.length, th3+Math.Atan(B_B.length/B_C.length)));
+           // The head's base lies across the total relative acceleration bc itself.
+           arrow2.Add(new Arrow(vectorB, vectorBC, vectorC,BC.length, Math.Atan2(vectorBC.Y, vectorBC.X) - 0.5 * pi));
            arrow2.Add(new Arrow(vectorB, vectorDC,vectorB,L_C.length, pi*0.5));
            arrow2.Add(new Arrow(vectorC, vectorDC,vectorC,Acc_C.length,pi*0.5 ));
            arrow2.Add(new Arrow(vectorD, vectorDC, vectorC, CD.length, pi * 0.5));

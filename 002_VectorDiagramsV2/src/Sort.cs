@@ -56,9 +56,10 @@ namespace VectorDiagramsV2
            // equal on both axes.
            double[]xy={x[0],x[3],y[0],y[3]};
            Array.Sort(xy);
-           // A 20% margin is added, for example extremes of -5 and 40 give an axis of -6 to 48.
-           num1 = 1.2 * xy[3];
-           num2 = 1.2 * xy[0];
+           // A margin of 20% of each extreme's size is added outward, for example extremes of -5
+           // and 40 give an axis of -6 to 48, and 5 and 40 an axis of 4 to 48.
+           num1 = xy[3] + 0.2 * Math.Abs(xy[3]);
+           num2 = xy[0] - 0.2 * Math.Abs(xy[0]);
            // A zero bound is pushed away by 20% of the other bound, so the axis never ends exactly
            // on the origin.
            if (num2 == 0) num2 -= 0.2* num1;
@@ -151,15 +152,14 @@ namespace VectorDiagramsV2
             Array.Sort(xy);
             num4 = xy[0];
             num3 = xy[3];
-            num4 = 1.2 * num4;
-            num3 = 1.2 * num3;
+            num4 = num4 - 0.2 * Math.Abs(num4);
+            num3 = num3 + 0.2 * Math.Abs(num3);
             // to make sure it doesnt end being the same value because it
             // messes up other things
             if (num4 == 0) num4 -= 0.2 * num3;
             if (num3 == 0) num3 -= 0.2 * num4;
-           // When the upper bound is under 5% of the lower bound's size, it is scaled by ten; if
-           // it is negative it moves further down.
-           if (num3 / Math.Abs(num4) < 0.05) num3 = 10 * num3; // forces the axis to be the same always
+           // When a positive upper bound is under 5% of the lower bound's size, it is scaled by ten.
+           if (num3 > 0 && num3 / Math.Abs(num4) < 0.05) num3 = 10 * num3; // forces the axis to be the same always
             // Here too both axes share one range, so the acceleration diagram keeps equal X and Y
             // scales.
             num2 = num4;

@@ -272,6 +272,7 @@ namespace VectorDiagramsV2
       //If No complex solutions
       if (a >= 0)
       {
+        isMechanism = true;
         a = Math.Sqrt(a);
         // Only the positive root is used, which picks one of the two assembly positions. With the
         // defaults, (81.8 + 297.1) / 2 ≈ 189.4 mm.
@@ -464,7 +465,7 @@ namespace VectorDiagramsV2
                      vectorC.Y + 2 * omega3 * Vslider1 * Math.Sin(0.5 * pi  + th3));
       //Quardant II and Quardant III
      
-      if (0.5 * pi + differenceQuad <= th2 && th2 <= 1.5 * pi)
+      else if (0.5 * pi + height <= th2 && th2 <= 1.5 * pi)
           vector_C1 = new Vector(vectorC.X + 2 * omega3 * Vslider1 * Math.Cos(0.5 * pi + th3),
                      vectorC.Y + 2 * omega3 * Vslider1 * Math.Sin(0.5 * pi + th3));
       
@@ -490,8 +491,8 @@ namespace VectorDiagramsV2
       _lengthBD = lS1.length * length4 / length3;
       vectorB_C = vector_C - vectorB;
       vectorD = vectorB_C.Normalize(vectorB_C) * (-_lengthBD);
-      vector_D = new Vector(vectorD.X + omega4 * omega4 * length4 * Math.Cos(th4),
-                              vectorD.Y + omega4 * omega4 * length4 * Math.Sin(th4));//Centripetal for link 4
+      vector_D = new Vector(vectorD.X + omega4 * omega4 * length5 * Math.Cos(th4),
+                              vectorD.Y + omega4 * omega4 * length5 * Math.Sin(th4));//Centripetal for link 4
       vectorN3 = new Vector(Math.Cos(0.5 * pi + th4), Math.Sin(0.5 * pi + th4));
       if (omega2 >= 0)
          vectorN4 = new Vector(-1, 0);
