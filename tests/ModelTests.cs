@@ -8,7 +8,7 @@ using Xunit;
 namespace MechanismKinematics.Tests
 {
     /// <summary>
-    /// The mechanisms of 001_MAModel, built under the shared GL context and simulated as the main
+    /// The mechanisms of MAModel, built under the shared GL context and simulated as the main
     /// window does: made active, then updated.
     /// </summary>
     [Collection("GL")]

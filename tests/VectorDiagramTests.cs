@@ -8,7 +8,7 @@ using Line = VectorDiagramsV2.Line;
 namespace MechanismKinematics.Tests
 {
     /// <summary>
-    /// The classes of 002_VectorDiagramsV2. Each diagram's velocities are checked against the rate
+    /// The classes of VectorDiagramsV2. Each diagram's velocities are checked against the rate
     /// at which its own position solution changes with the input angle.
     /// </summary>
     [Collection("GL")]
