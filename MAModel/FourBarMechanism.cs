@@ -10,10 +10,7 @@ namespace MAModel
 {
     public class FourBarMechanism : MAAssembly
     {
-        /// <summary>
-        /// Both this constant and Math.PI are used below. They agree to double precision.
-        /// </summary>
-        protected const double pi = (3.141592653589793238462643383279);
+        protected const double pi = Math.PI;
         protected double length1;
         protected double length2;
         protected double length3;

@@ -465,8 +465,8 @@ namespace MAModel
                     // Crank limits for a linkage that cannot make a full turn. A ratio over 1
                     // gives NaN: where both are NaN, the full 0 to 360 range is kept.
                     // UpdateMechanism runs the computation again within these limits.
-                    double _mintheta =  Math.Round(57.29577951308232 * Math.Asin((length3 - offset) / length2));
-                    double _maxtheta = Math.Round(57.29577951308232 * Math.Asin((length3 + offset) / length2));
+                    double _mintheta = Math.Round(180 / pi * Math.Asin((length3 - offset) / length2));
+                    double _maxtheta = Math.Round(180 / pi * Math.Asin((length3 + offset) / length2));
                     System.Console.WriteLine(_mintheta +" " + _maxtheta);
                     if (Double.IsNaN(_mintheta) && Double.IsNaN(_maxtheta))
                     {

@@ -550,7 +550,7 @@ namespace VectorDiagramsV2
             arrow2.Add(new Arrow(vectorB, vectorB_B, vector_B, lineSeg5.length, (th3 + (pi * 0.5))));
             arrow2.Add(new Arrow(vector_B, vectorC - vector_B, vectorC, lineSeg5a.length, th3));
             arrow2.Add(new Arrow(vectorB, vectorBC, vectorC, lineSeg5b.length, th3 + Math.Atan(lineSeg5.length / lineSeg5a.length)));
-            arrow2.Add(new Arrow(vectorD, vectorD_C, vector_C, lineSeg3.length, th4 - ((1.0 / 2.0) * pi)));
+            arrow2.Add(new Arrow(vectorD, vectorD_C, vector_C, lineSeg3.length, th4 - 0.5 * pi));
             arrow2.Add(new Arrow(vector_C, vector_CC, vectorC, lineSeg3a.length, th4));
             arrow2.Add(new Arrow(vectorD, vectorDC, vectorC, lineSeg4.length, (1.5 * pi + th4 - Math.Atan(lineSeg3a.length / lineSeg3.length))));
             // Checks if control should over-ride another

@@ -51,7 +51,7 @@ namespace VectorDiagramsV2
         public Vector vectorN1, vectorN2, vectorN3, vectorN4;
         public Vector vector_C, vectorBC, vector_C1, vectorC1, vector_D, vector_B, vector_BC, vectorA_C;
         private bool isMechanism = true;
-        public double pi = 3.141592653589793;
+        public double pi = Math.PI;
 
         public ZedGraphControl zgPosition;      // graph control to draw position diagram
         public ZedGraphControl zgVelocity;      // graph control to draw velocity diagram
