@@ -150,10 +150,10 @@ namespace VectorDiagramsV2
                 txtPosition[i] = new TextObj(Name[i], listPos[i].X, listPos[i].Y);
             }
 
-            bool isSkeleton = true;
+            bool IsPosition = true;
 
             // Passing the skeleton into the graph
-            Position = new Graph(Skeleton, zgPosition, txtPosition, isSkeleton);
+            Position = new Graph(Skeleton, zgPosition, txtPosition, IsPosition);
 
 
             // Calculating Velocity vectors
@@ -209,9 +209,9 @@ namespace VectorDiagramsV2
                 txtVel[i] = new TextObj(Name[i], listVel[i].X, listVel[i].Y);
             }
 
-            bool ThreeSegments = false;
+            bool IsPosition = false;
 
-            Velocity = new Graph(lineSeg, zgVelocity, txtVel, ThreeSegments);
+            Velocity = new Graph(lineSeg, zgVelocity, txtVel, IsPosition);
 
             arrow1 = new List<Arrow>();
 
@@ -219,9 +219,9 @@ namespace VectorDiagramsV2
             arrow1.Add(new Arrow(vectorB, vectorC, lineSeg2.length, 0));
             arrow1.Add(new Arrow(vectorD, vectorC, lineSeg3.length, 0.5 * pi));
 
-            bool ShowThl = true;
+            bool IsVelArrow = true;
 
-            Arrow = new Graph(arrow1, zgVelocity, ShowThl);
+            Arrow = new Graph(arrow1, zgVelocity, IsVelArrow);
 
 
 
@@ -319,10 +319,9 @@ namespace VectorDiagramsV2
             arrow2.Add(new Arrow(vectorA, vectorC, lineSeg5.length, 0.5 * pi));
 
 
-            // Checks if control should over-ride another
-            bool ShowThl = false;
+            bool IsVelArrow = false;
 
-            Arrow = new Graph(arrow2, zgAccel, ShowThl);
+            Arrow = new Graph(arrow2, zgAccel, IsVelArrow);
             this.arrow2 = arrow2;
         }
     }

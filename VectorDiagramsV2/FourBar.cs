@@ -338,9 +338,9 @@ namespace VectorDiagramsV2
                 txtPosition[i] = new TextObj(Name[i], listPos[i].X, listPos[i].Y);
             }
 
-            bool FourBarMode = true;
+            bool IsPosition = true;
 
-            Position = new Graph(Pos, zgPosition, txtPosition, FourBarMode);
+            Position = new Graph(Pos, zgPosition, txtPosition, IsPosition);
         }
 
         /// <summary>
@@ -404,9 +404,9 @@ namespace VectorDiagramsV2
                 txtVel[i] = new TextObj(Name[i], listVel[i].X, listVel[i].Y);
             }
 
-            bool ThreeSegments = false;
+            bool IsPosition = false;
 
-            Velocity = new Graph(lineSeg, zgVelocity, txtVel, ThreeSegments);
+            Velocity = new Graph(lineSeg, zgVelocity, txtVel, IsPosition);
 
             List<Arrow> arrow1 = new List<Arrow>();
 
@@ -414,9 +414,9 @@ namespace VectorDiagramsV2
             arrow1.Add(new Arrow(vectorB, vectorBC, vectorC, lineSeg2.length, th3));
             arrow1.Add(new Arrow(vectorD, vectorDC, vectorC, lineSeg3.length, th4));
 
-            bool ShowThl = true;
+            bool IsVelArrow = true;
 
-            Arrow = new Graph(arrow1, zgVelocity, ShowThl);
+            Arrow = new Graph(arrow1, zgVelocity, IsVelArrow);
             this.arrow1 = arrow1;
 
             // Acceleration needs omega3 and omega4 from this pass, so it is always recomputed here
@@ -553,10 +553,9 @@ namespace VectorDiagramsV2
             arrow2.Add(new Arrow(vectorD, vectorD_C, vector_C, lineSeg3.length, th4 - 0.5 * pi));
             arrow2.Add(new Arrow(vector_C, vector_CC, vectorC, lineSeg3a.length, th4));
             arrow2.Add(new Arrow(vectorD, vectorDC, vectorC, lineSeg4.length, (1.5 * pi + th4 - Math.Atan(lineSeg3a.length / lineSeg3.length))));
-            // Checks if control should over-ride another
-            bool ShowThl = false;
+            bool IsVelArrow = false;
 
-            Arrow = new Graph(arrow2, zgAccel, ShowThl);
+            Arrow = new Graph(arrow2, zgAccel, IsVelArrow);
             this.arrow2 = arrow2;
         }
 

@@ -295,8 +295,8 @@ namespace VectorDiagramsV2
                         TextObj.Default.FontSize = 15;
                         txtPosition[i] = new TextObj(name[i], VecTxt[i].X, VecTxt[i].Y);
                     }
-                    bool _flag = true;
-                    Position = new Graph(linelist, zgPosition, txtPosition, _flag);
+                    bool IsPosition = true;
+                    Position = new Graph(linelist, zgPosition, txtPosition, IsPosition);
 
                     // Both calculations read th3, th4 and length6 set above, and the acceleration
                     // step also reads omega3, omega4 and Vslider1 from the velocity step, so the
@@ -415,9 +415,9 @@ namespace VectorDiagramsV2
                 txtVel[i] = new TextObj(drwName[i], vectortext[i].X, vectortext[i].Y);
             }
 
-            bool dashFlag = false;
+            bool IsPosition = false;
 
-            Velocity = new Graph(lineSeg, zgVelocity, txtVel, dashFlag);
+            Velocity = new Graph(lineSeg, zgVelocity, txtVel, IsPosition);
 
             /*Below area shows all the vectors of link segments with perpendicular one as arrows*/
             arrow1 = new List<Arrow>();
@@ -427,11 +427,11 @@ namespace VectorDiagramsV2
             arrow1.Add(new Arrow(vectorC, vector_C, acc.length, (1.5 * pi) + th3));
             arrow1.Add(new Arrow(vectorF, vectorE, EF.length, pi * 0.5));
 
-            bool arrFlag = true;
+            bool IsVelArrow = true;
 
             // Arrow is replaced here and again at the end of CalculateAccelerationVectors, so
             // after UpdateMechanism it holds the acceleration arrows.
-            this.Arrow = new Graph(arrow1, zgVelocity, arrFlag);
+            this.Arrow = new Graph(arrow1, zgVelocity, IsVelArrow);
         }
 
         /// <summary>
@@ -606,9 +606,9 @@ namespace VectorDiagramsV2
             accelArrows.Add(new Arrow(vectorF, vectorF, SliderE.length, pi * 0.5));
             accelArrows.Add(new Arrow(vectorF, vectorE, SliderE.length, pi * 0.5));
 
-            bool absFlag = false;
+            bool IsVelArrow = false;
 
-            this.Arrow = new Graph(accelArrows, zgAccel, absFlag);
+            this.Arrow = new Graph(accelArrows, zgAccel, IsVelArrow);
             arrow2 = accelArrows;
         }
     }

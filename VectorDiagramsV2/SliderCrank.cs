@@ -224,8 +224,8 @@ namespace VectorDiagramsV2
            // Graph.
            ls1.Add(new LineSegment(vectorC, vectorC));
            ls1.Add(new LineSegment(vectorD, vectorA));
-           bool thisType=true;
-           Position = new Graph(ls1,zgPosition , txtPosition , thisType);
+           bool IsPosition = true;
+           Position = new Graph(ls1,zgPosition , txtPosition , IsPosition);
            
 
          
@@ -288,15 +288,15 @@ namespace VectorDiagramsV2
                    TextObj.Default.FontSize = 20;
                    txtVel[i] = new TextObj(name[i], s[i].X, s[i].Y);
                }
-               bool thisType = false;
-               Velocity = new Graph(lineSeg, zgVelocity, txtVel, thisType);
+               bool IsPosition = false;
+               Velocity = new Graph(lineSeg, zgVelocity, txtVel, IsPosition);
             
                arrow1 = new List<Arrow>();
                arrow1.Add(new Arrow(vectorA, vectorAB, vectorB, AB.length, th2));
                arrow1.Add(new Arrow(vectorB, vectorBC, vectorC, BC.length, _ang3));
                arrow1.Add(new Arrow(vectorD, vectorDC, vectorC, DC.length, pi * 0.5));
-               bool thisType2=true;
-               this.Arrow = new Graph(arrow1, zgVelocity,thisType2);
+               bool IsVelArrow = true;
+               this.Arrow = new Graph(arrow1, zgVelocity, IsVelArrow);
            }
            
        }
@@ -407,8 +407,8 @@ namespace VectorDiagramsV2
            arrow2.Add(new Arrow(vectorB, vectorDC,vectorB,L_C.length, pi*0.5));
            arrow2.Add(new Arrow(vectorC, vectorDC,vectorC,Acc_C.length,pi*0.5 ));
            arrow2.Add(new Arrow(vectorD, vectorDC, vectorC, CD.length, pi * 0.5));
-           bool thisType = false;
-           this.Arrow = new Graph(arrow2, zgAccel,thisType);
+           bool IsVelArrow = false;
+           this.Arrow = new Graph(arrow2, zgAccel, IsVelArrow);
 
        }
 

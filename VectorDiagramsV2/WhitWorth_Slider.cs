@@ -319,8 +319,8 @@ namespace VectorDiagramsV2
           ZedGraph.TextObj.Default.FontSize = 15;
           txtPosition[i] = new ZedGraph.TextObj(labelOfVector[i], label[i].X, label[i].Y);
         }
-        bool WhitWorth = true;
-        Position = new Graph(lineSeg, zgPosition, txtPosition,WhitWorth);
+        bool IsPosition = true;
+        Position = new Graph(lineSeg, zgPosition, txtPosition, IsPosition);
         // Order matters. The acceleration step reads omega3, omega4 and Vslider1, which are
         // written by the velocity step.
         CalculateVelocityVectors();
@@ -417,8 +417,8 @@ namespace VectorDiagramsV2
       }
 
       //Plotting the Grpah in zedgraph
-      bool WhitWorth = false;
-      Velocity = new Graph(lineSeg, zgVelocity, txtVel,WhitWorth);
+      bool IsPosition = false;
+      Velocity = new Graph(lineSeg, zgVelocity, txtVel, IsPosition);
 
       //Arrow and Vector points
       arrow1 = new System.Collections.Generic.List<Arrow>();
@@ -428,8 +428,8 @@ namespace VectorDiagramsV2
       arrow1.Add(new Arrow(vectorC, vector_C, lS4.length, th3 - 0.5 * pi)); //CC'
       arrow1.Add(new Arrow(vectorB, vectorE, lS6.length, pi * 0.5)); //BF
 
-      bool isDoubleArrow = true;
-      this.Arrow = new Graph(arrow1, zgVelocity, isDoubleArrow);
+      bool IsVelArrow = true;
+      this.Arrow = new Graph(arrow1, zgVelocity, IsVelArrow);
     }
 
     /// <summary>
@@ -650,8 +650,8 @@ namespace VectorDiagramsV2
       arrow2.Add(new Arrow(vectorB,vectorD,segmentBD.length,
           1.5 * pi + th3 + Math.Atan(lS3.length / segmentB_B.length)));
 
-      bool isDoubleArrow = false;
-      this.Arrow = new Graph(arrow2, zgAccel, isDoubleArrow);
+      bool IsVelArrow = false;
+      this.Arrow = new Graph(arrow2, zgAccel, IsVelArrow);
 
     }
 
