@@ -604,9 +604,9 @@ namespace MAModel
                 {
                     inputJoint.JointValueMin = 0;
                     inputJoint.JointValueMax = 360;
-                    // variable is 1 in every branch where at least one limit is NaN, and 0 only
-                    // when both limits exist.
-                    variable = 1;
+                    // missingRangeLimit is 1 in every branch where at least one limit is NaN, and
+                    // 0 only when both limits exist.
+                    missingRangeLimit = 1;
                 }
                 else
                 {
@@ -615,7 +615,7 @@ namespace MAModel
                     // formulas divide by zero.
                     inputJoint.JointValueMin = -rangeMin + 1;
                     inputJoint.JointValueMax = rangeMin - 1;
-                    variable = 1;
+                    missingRangeLimit = 1;
                 }
             }
             else if (double.IsNaN(rangeMin))
@@ -624,14 +624,14 @@ namespace MAModel
                 // mirror about 360°, with the same 1° margins.
                 inputJoint.JointValueMin = rangeMax + 1;
                 inputJoint.JointValueMax = 360 - rangeMax - 1;
-                variable = 1;
+                missingRangeLimit = 1;
             }
             else
             {
                 // Both limits exist, so the crank is confined between them, each pulled in by 1°.
                 inputJoint.JointValueMin = rangeMax+1;
                 inputJoint.JointValueMax = rangeMin-1;
-                variable = 0;
+                missingRangeLimit = 0;
             }
         }
 //***********************************************************************************************

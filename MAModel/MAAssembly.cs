@@ -50,7 +50,7 @@ namespace MAModel
         protected int inputRotations = 1;
         protected MAGraphPlot graphPlotCouplerCurve = new MAGraphPlot();
         protected MACouplerCurve couplercurve;
-        public int variable = 0;
+        public int missingRangeLimit = 0;
         #endregion
         #region Properties
         public MAGraphPlot GraphPlotCouplerCurve

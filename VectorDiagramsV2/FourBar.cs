@@ -537,16 +537,16 @@ namespace VectorDiagramsV2
             Acceleration = new Graph(this.lineSeg1, second, zgAccel, txtAccel);
 
             // Magnitude of angles:
-            double thAb__ = 0;
+            double thAB = 0;
             List<Arrow> arrow2 = new List<Arrow>();
 
             arrow2.Add(new Arrow(vectorA, vectorA_A, vector_A, lineSeg1.length, (1.5 * pi + th2)));
             arrow2.Add(new Arrow(vector_A, vector_AB, vectorB, lineSeg1a.length, (th2)));
             // The angle of the resultant arrow for AB depends on the sign of alpha. The negative
             // case doubles the atan term.
-            if (alpha >= 0) thAb__ = pi - Math.Atan(lineSeg1a.length / lineSeg1.length);
-            else thAb__ = pi - 2 * Math.Atan(lineSeg1a.length / lineSeg1.length);
-            arrow2.Add(new Arrow(vectorA, vectorAB, vectorB, lineSeg2.length, thAb__));
+            if (alpha >= 0) thAB = pi - Math.Atan(lineSeg1a.length / lineSeg1.length);
+            else thAB = pi - 2 * Math.Atan(lineSeg1a.length / lineSeg1.length);
+            arrow2.Add(new Arrow(vectorA, vectorAB, vectorB, lineSeg2.length, thAB));
             arrow2.Add(new Arrow(vectorB, vectorB_B, vector_B, lineSeg5.length, (th3 + (pi * 0.5))));
             arrow2.Add(new Arrow(vector_B, vectorC - vector_B, vectorC, lineSeg5a.length, th3));
             arrow2.Add(new Arrow(vectorB, vectorBC, vectorC, lineSeg5b.length, th3 + Math.Atan(lineSeg5.length / lineSeg5a.length)));

@@ -391,15 +391,15 @@ namespace VectorDiagramsV2
                txtAccel[i] = new TextObj(pointName[i], points[i].X, points[i].Y);
            }
            Acceleration = new Graph(lineSeg1,lineSeg3, zgAccel, txtAccel);
-           double temp = 0;
+           double thAB = 0;
            // This arrow angle adds or takes away the tangential-to-centripetal angle according to
            // the sign of alpha, because the tangential part flips side.
-           if (alpha >= 0) temp = 1.5 * pi + th2 + Math.Atan(AA.length / A_A.length);
-           else temp = 1.5 * pi + th2 - Math.Atan(AA.length / A_A.length);
+           if (alpha >= 0) thAB = 1.5 * pi + th2 + Math.Atan(AA.length / A_A.length);
+           else thAB = 1.5 * pi + th2 - Math.Atan(AA.length / A_A.length);
            arrow2 = new List<Arrow>();
            arrow2.Add(new Arrow(vectorA, vectorA_A, vector_A, A_A.length, 1.5 * pi + th2));
            arrow2.Add(new Arrow(vector_A, vector_AB, vectorB, AA.length, th2));
-           arrow2.Add(new Arrow(vectorA, vectorAB, vectorB, AB.length, temp));
+           arrow2.Add(new Arrow(vectorA, vectorAB, vectorB, AB.length, thAB));
            arrow2.Add(new Arrow(vectorB, vectorB_B, vector_B, B_B.length, th3 + pi*0.5));
            arrow2.Add(new Arrow(vector_B, vectorC - vector_B, vectorC, B_C.length, th3));
            // The head's base lies across the total relative acceleration bc itself.

@@ -8,16 +8,16 @@ namespace VectorDiagramsV2
     public class Sort
     {
         //To find out the minimum and maximum cordinate amongst mulitiple objects in the graph before drawing to it.
-        public double num1, num3, num4, num2;
+        public double numXmax, numYmax, numYmin, numXmin;
        
         public double NumXmax
-        { get { return num1; } set { num1 = value; } }
+        { get { return numXmax; } set { numXmax = value; } }
         public double NumXmin
-        { get { return num2; } set { num2 = value; } }
+        { get { return numXmin; } set { numXmin = value; } }
         public double NumYmax
-        { get { return num3; } set { num3 = value; } }
+        { get { return numYmax; } set { numYmax = value; } }
         public double NumYmin
-        { get { return num4; } set { num4 = value; } }
+        { get { return numYmin; } set { numYmin = value; } }
 
         // Sorts for single graph
         public Sort(List<LineSegment> _list)
@@ -58,14 +58,14 @@ namespace VectorDiagramsV2
            Array.Sort(xy);
            // A margin of 20% of each extreme's size is added outward, for example extremes of -5
            // and 40 give an axis of -6 to 48, and 5 and 40 an axis of 4 to 48.
-           num1 = xy[3] + 0.2 * Math.Abs(xy[3]);
-           num2 = xy[0] - 0.2 * Math.Abs(xy[0]);
+           numXmax = xy[3] + 0.2 * Math.Abs(xy[3]);
+           numXmin = xy[0] - 0.2 * Math.Abs(xy[0]);
            // A zero bound is pushed away by 20% of the other bound, so the axis never ends exactly
            // on the origin.
-           if (num2 == 0) num2 -= 0.2* num1;
-           if (num1 == 0) num1 -= 0.2* num2;
-           num3 = num1;
-           num4 = num2;
+           if (numXmin == 0) numXmin -= 0.2* numXmax;
+           if (numXmax == 0) numXmax -= 0.2* numXmin;
+           numYmax = numXmax;
+           numYmin = numXmin;
             
 
         }
@@ -150,20 +150,20 @@ namespace VectorDiagramsV2
             Array.Sort(y);
             double[] xy = { x[0], x[3], y[0], y[3] };
             Array.Sort(xy);
-            num4 = xy[0];
-            num3 = xy[3];
-            num4 = num4 - 0.2 * Math.Abs(num4);
-            num3 = num3 + 0.2 * Math.Abs(num3);
+            numYmin = xy[0];
+            numYmax = xy[3];
+            numYmin = numYmin - 0.2 * Math.Abs(numYmin);
+            numYmax = numYmax + 0.2 * Math.Abs(numYmax);
             // to make sure it doesnt end being the same value because it
             // messes up other things
-            if (num4 == 0) num4 -= 0.2 * num3;
-            if (num3 == 0) num3 -= 0.2 * num4;
+            if (numYmin == 0) numYmin -= 0.2 * numYmax;
+            if (numYmax == 0) numYmax -= 0.2 * numYmin;
            // When a positive upper bound is under 5% of the lower bound's size, it is scaled by ten.
-           if (num3 > 0 && num3 / Math.Abs(num4) < 0.05) num3 = 10 * num3; // forces the axis to be the same always
+           if (numYmax > 0 && numYmax / Math.Abs(numYmin) < 0.05) numYmax = 10 * numYmax; // forces the axis to be the same always
             // Here too both axes share one range, so the acceleration diagram keeps equal X and Y
             // scales.
-            num2 = num4;
-            num1 = num3;
+            numXmin = numYmin;
+            numXmax = numYmax;
         }
  
        
