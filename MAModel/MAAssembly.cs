@@ -275,7 +275,7 @@ namespace MAModel
             // two rotations sweep 0 to 720 degrees.
             if (inputJoint.JointValueMax == 360)
             {
-                _valuemax = ((double)inputRotations) * inputJoint.JointValueMax;
+                _valuemax = inputRotations * inputJoint.JointValueMax;
             }
             else
             {
@@ -285,9 +285,8 @@ namespace MAModel
             // One cycloid period spans the whole time span, so sin(w*t) is 0 at both t = 0 and t =
             // timeSpan.
             double _w = 2 * Math.PI / timeSpan;
-            foreach (double eachTimeStep in timeList)//so for all Y frames (i.e between all times)
+            foreach (double _timestep in timeList)//so for all Y frames (i.e between all times)
             {
-                double _timestep = (double)eachTimeStep;                
                 //equation to calculate angular position as a function of slider disp.
                 _value = _valuemin + _rangevalue / timeSpan * (_timestep - Math.Sin(_w * _timestep) / _w);//input angle change wrt time
                 inputJoint.JointValueList.Add(_value);//now to that add each item in JOINT VALUE LIST
@@ -308,7 +307,7 @@ namespace MAModel
             double _valuemax; //valuemax is the max value of angle in degrees     
             if (inputJoint.JointValueMax == 360)
             {
-                _valuemax = ((double)inputRotations) * inputJoint.JointValueMax;
+                _valuemax = inputRotations * inputJoint.JointValueMax;
             }
             else
             {
@@ -340,9 +339,8 @@ namespace MAModel
             double _rangevalue = _valuemax - _valuemin;
             double _disp;
             //loop to compute all positions of the mechanism (mainly all positions of coordsys of each part)
-            foreach (double eachTimeStep in timeList)
+            foreach (double _timestep in timeList)
             {
-                double _timestep = (double)eachTimeStep;
                 double _tn = _timestep / timeSpan;
                 _disp = _valuemin + (_rangevalue * ((-2) * Math.Pow(_tn, 3) + 3 * Math.Pow(_tn, 2)));
                 inputJoint.JointValueList.Add(_disp);
@@ -364,9 +362,8 @@ namespace MAModel
             double _rangevalue = _valuemax - _valuemin;
             double _disp;
             double _omega = Math.PI / timeSpan;
-            foreach (double eachTimeStep in timeList)
+            foreach (double _timestep in timeList)
             {
-                double _timestep = (double)eachTimeStep;
                 _disp = _valuemin + _rangevalue * 0.5 * (1 - Math.Cos(_omega * _timestep));
                 inputJoint.JointValueList.Add(_disp);
                 // This derivative is not divided by timeSpan the way the cubic and quintic ones
@@ -388,9 +385,8 @@ namespace MAModel
             double _valuemax = inputJoint.JointValueMax;
             double _rangevalue = _valuemax - _valuemin;
             double _disp;
-            foreach (double eachTimeStep in timeList)
+            foreach (double _timestep in timeList)
             {
-                double _timestep = (double)eachTimeStep;
                 double _tn = _timestep / timeSpan;
                 _disp = _valuemin + (_rangevalue * ((6) * Math.Pow(_tn, 5) - 15 * Math.Pow(_tn, 4) + 10 * Math.Pow(_tn, 3)));
                 inputJoint.JointValueList.Add(_disp);

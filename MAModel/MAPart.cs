@@ -454,10 +454,8 @@ namespace MAModel
             // step.
             List<double> timeList = MAGlobalClass.ActiveMechanism.timeList;
 
-            double angularValue;
-            foreach (double angPos in linkAngPositionList)
+            foreach (double angularValue in linkAngPositionList)
             {
-                angularValue = angPos;
                 // The part named "Ground" is plotted with its stored values unchanged, while every
                 // other part is converted from radians to degrees. The name must match exactly and
                 // case-sensitively. For example, 1.5708 rad becomes about 90 on the plot, which
@@ -480,10 +478,8 @@ namespace MAModel
             int i = 0;
             List<double> timeList = MAGlobalClass.ActiveMechanism.timeList;
 
-            double angularValue;
-            foreach (double angVelocity in linkAngVelocityList)
+            foreach (double angularValue in linkAngVelocityList)
             {
-                angularValue = angVelocity;
                 // The same "Ground" exception applies to the angular velocity. For other parts,
                 // 3.1416 rad/s is plotted as about 180 degree/s.
                 if (String.Equals(name, "Ground"))
@@ -504,10 +500,8 @@ namespace MAModel
             int i = 0;
             List<double> timeList = MAGlobalClass.ActiveMechanism.timeList;
 
-            double angularValue;
-            foreach (double angAccl in linkAngAccelerationList)
+            foreach (double angularValue in linkAngAccelerationList)
             {
-                angularValue = angAccl;
                 // The same "Ground" exception applies to the angular acceleration. Other parts are
                 // scaled by 180/PI so that they match GetAAccelerationUnit.
                 if (String.Equals(name, "Ground"))

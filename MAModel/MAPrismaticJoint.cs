@@ -51,9 +51,8 @@ namespace MAModel
             graphPlotTheta.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach (double _jVal in JointValueList)
+            foreach (double _jValue in JointValueList)
             {
-                double _jValue = (double)_jVal;
                 graphPlotTheta.PointPairList.Add(_timeList[i], _jValue);
                 i++;
             }
@@ -66,9 +65,8 @@ namespace MAModel
             graphPlotThetaDot.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach (double _jVelocity in JointVelocityList)
+            foreach (double _jVel in JointVelocityList)
             {
-                double _jVel = (double)_jVelocity;
                 graphPlotThetaDot.PointPairList.Add(_timeList[i], _jVel);
                 i++;
             }
@@ -83,9 +81,8 @@ namespace MAModel
             graphPlotThetaDDot.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach (double _jAcceleration in JointAccelerationList)
+            foreach (double _jAccl in JointAccelerationList)
             {
-                double _jAccl = (double)_jAcceleration;
                 graphPlotThetaDDot.PointPairList.Add(_timeList[i], _jAccl);
                 i++;
             }

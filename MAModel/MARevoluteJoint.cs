@@ -41,9 +41,8 @@ namespace MAModel
             graphPlotTheta.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach( double _jVal in JointValueList)
-            {                
-                double _jValue = (double)_jVal;
+            foreach (double _jValue in JointValueList)
+            {
                 if (string.Equals(name, "Joint 1"))
                 {
                     graphPlotTheta.PointPairList.Add(_timeList[i], _jValue);
@@ -65,9 +64,8 @@ namespace MAModel
             graphPlotThetaDot.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach (double _jVelocity in JointVelocityList)
+            foreach (double _jVel in JointVelocityList)
             {
-                double _jVel = (double)_jVelocity;
                 if (string.Equals(name, "Joint 1"))
                 {
                     graphPlotThetaDot.PointPairList.Add(_timeList[i], _jVel);
@@ -90,9 +88,8 @@ namespace MAModel
             graphPlotThetaDDot.PointPairList.Clear();
             int i = 0;
             List<double> _timeList = MAGlobalClass.ActiveMechanism.timeList;
-            foreach (double _jAcceleration in JointAccelerationList)
+            foreach (double _jAccl in JointAccelerationList)
             {
-                double _jAccl = (double)_jAcceleration;
                 if (string.Equals(name, "Joint 1"))
                 {
                     graphPlotThetaDDot.PointPairList.Add(_timeList[i], _jAccl);

@@ -44,8 +44,7 @@ namespace VectorDiagramsV2
             // Index of the current segment. It picks the colour and label, so label must have at
             // least as many entries as there are segments.
             int p = 0;
-            GraphPane graphPane = new GraphPane();
-            graphPane = _zg.GraphPane;
+            GraphPane graphPane = _zg.GraphPane;
             graphPane.CurveList.Clear();
             graphPane.GraphObjList.Clear();
 
@@ -119,10 +118,8 @@ namespace VectorDiagramsV2
 
             foreach (LineSegment lineseg in _lineSeg1)
             {
-                LineSegment data = lineseg;
-
-                _PointPair1 = new PointPair(data.Point1.X, data.Point1.Y);
-                _PointPair2 = new PointPair(data.Point2.X, data.Point2.Y);
+                _PointPair1 = new PointPair(lineseg.Point1.X, lineseg.Point1.Y);
+                _PointPair2 = new PointPair(lineseg.Point2.X, lineseg.Point2.Y);
 
                 zg = _zg;
 
@@ -147,10 +144,8 @@ namespace VectorDiagramsV2
             int k = 0;
             foreach (LineSegment lineseg in _lineSeg2)
             {
-                LineSegment data = lineseg;
-
-                _PointPair1 = new PointPair(data.Point1.X, data.Point1.Y);
-                _PointPair2 = new PointPair(data.Point2.X, data.Point2.Y);
+                _PointPair1 = new PointPair(lineseg.Point1.X, lineseg.Point1.Y);
+                _PointPair2 = new PointPair(lineseg.Point2.X, lineseg.Point2.Y);
 
                 zg = _zg;
 
@@ -242,10 +237,7 @@ namespace VectorDiagramsV2
 
         public void Draw(string text, PointPairList list, Color color, SymbolType symbol, TextObj _txt, Sort Axis,string title)
         {
-            // The new GraphPane is discarded at once. All drawing goes to the pane already owned
-            // by the control.
-            GraphPane graphPane = new GraphPane();
-            graphPane = zg.GraphPane;
+            GraphPane graphPane = zg.GraphPane;
             graphPane.GraphObjList.Add(_txt);
 
             graphPane.Title.Text = title;

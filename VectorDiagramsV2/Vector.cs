@@ -69,11 +69,10 @@ namespace VectorDiagramsV2
         /// </summary>
         public Vector Normalize(Vector _direction)
         {
-            Vector direction = _direction;
-            double scale = direction.magnitude();
+            double scale = _direction.magnitude();
             // The inverse is multiplied in once rather than dividing each part.
             double invScale = 1.0 / scale;
-            return direction * invScale;
+            return _direction * invScale;
         }
 
         public double magnitude()

@@ -380,12 +380,11 @@ namespace VectorDiagramsV2
       Vslider1 = lS4.length; // Rate of change of sliding velocity
       // All angular velocities here come from segment lengths, so they are magnitudes and are
       // never negative. Their sense is lost.
-      double _omega3 = lS2.length / length4;
+      omega3 = lS2.length / length4;
       omega4 = lS3.length / length5;
       VelDB = lS2.length;
       VelC_C = lS4.length;
       VelED = lS3.length;
-      omega3 = _omega3;
 
       //Sliding Velocity
       LineSegment lS5 = new LineSegment(vectorC, vectorA);
