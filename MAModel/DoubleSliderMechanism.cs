@@ -195,26 +195,26 @@ namespace MAModel
                     {
                         case "Link 4":
                             linkShape = new MALinkShape(_length);
-                            MAShape shape1234 = new MAPinShape(10, 5);
-                            MAShape shape5678 = new MAPinShape(10, 5);
+                            MAShape pin1Shape = new MAPinShape(10, 5);
+                            MAShape pin2Shape = new MAPinShape(10, 5);
                             linkShape.Transf = Matrix4d.Identity;
                             _link.ShapesList.Add(linkShape);
-                            shape1234.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape1234);
+                            pin1Shape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(pin1Shape);
                             // The second pin sits at the far end of the link, one length along
                             // local Y.
-                            shape5678.Transf = Matrix4d.CreateTranslation(0, _length, 0);
-                            _link.ShapesList.Add(shape5678);
+                            pin2Shape.Transf = Matrix4d.CreateTranslation(0, _length, 0);
+                            _link.ShapesList.Add(pin2Shape);
                             break;
 
                         case "Link 2":
                         case "Link 3":
-                            MAShape shape25 = new MACube(20, 20, 40);
-                            MAShape shape26 = new MAPinShape(10, 5);
-                            shape25.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape25);
-                            shape26.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape26);
+                            MAShape cubeShape = new MACube(20, 20, 40);
+                            MAShape pinShape = new MAPinShape(10, 5);
+                            cubeShape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(cubeShape);
+                            pinShape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(pinShape);
                             break;
                         case "Ground":
                             linkShape = new MALinkShape(_length * 2);
@@ -239,23 +239,23 @@ namespace MAModel
                     {
                         case "Link 4":
                             linkShape = new MALinkShape(_length);
-                            MAShape shape17 = new MAPinShape(10, 5);
-                            MAShape shape18 = new MAPinShape(10, 5);
+                            MAShape pin1Shape = new MAPinShape(10, 5);
+                            MAShape pin2Shape = new MAPinShape(10, 5);
                             linkShape.Transf = Matrix4d.Identity;
                             _link.ShapesList.Add(linkShape);
-                            shape17.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape17);
-                            shape18.Transf = Matrix4d.CreateTranslation(0, _length, 0);
-                            _link.ShapesList.Add(shape18);
+                            pin1Shape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(pin1Shape);
+                            pin2Shape.Transf = Matrix4d.CreateTranslation(0, _length, 0);
+                            _link.ShapesList.Add(pin2Shape);
                             break;
 
                         case "Link 2":
-                            MAShape shape21 = new MACube(20, 20, 40);
-                            MAShape shape20 = new MAPinShape(10, 5);
-                            shape21.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape21);
-                            shape20.Transf = Matrix4d.Identity;
-                            _link.ShapesList.Add(shape20);
+                            MAShape cubeShape = new MACube(20, 20, 40);
+                            MAShape pinShape = new MAPinShape(10, 5);
+                            cubeShape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(cubeShape);
+                            pinShape.Transf = Matrix4d.Identity;
+                            _link.ShapesList.Add(pinShape);
                             break;
                         case "Link 3":
                             linkShape = new MALinkShape(_length + 100);

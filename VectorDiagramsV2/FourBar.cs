@@ -26,7 +26,7 @@ namespace VectorDiagramsV2
         protected double A;
         protected double B;
         protected double C;
-        protected double check2;
+        protected double discriminant;
         protected double Root1;
         protected double Root2;
         private int Orientation;
@@ -192,7 +192,7 @@ namespace VectorDiagramsV2
             C = K - length1 * (length4 + length3) * Math.Cos(th2) + length3 * length4;
             // A negative discriminant means the links cannot close at this th2. In that case no
             // angles are computed and the diagrams from the last successful solve stay in place.
-            check2 = B * B - 4 * A * C;
+            discriminant = B * B - 4 * A * C;
 
             // A parallelogram (opposite links equal) is handled on its own: the coupler stays at
             // angle 0 and the output follows the input.
@@ -208,10 +208,10 @@ namespace VectorDiagramsV2
             else
             {
                 // CALCULATION OF ANGLE TH4
-                if (check2 >= 0)
+                if (discriminant >= 0)
                 {
                     isMechanism = true;
-                    if (check2 >= 0)
+                    if (discriminant >= 0)
                     {
                         // This divides by A before the A != 0 test, so with A == 0 Root1 becomes
                         // infinite or NaN. It is only read inside the guarded branch.
@@ -249,8 +249,8 @@ namespace VectorDiagramsV2
                         }
                     }
 
-                    // If check2 is greater than zero only then when there are 2 configurations 
-                    if (check2 > 0)
+                    // If discriminant is greater than zero only then when there are 2 configurations 
+                    if (discriminant > 0)
                     {
                         configuration = true;
                         Root2 = (-B - Math.Sqrt(B * B - 4 * A * C)) * 0.5 / A;
